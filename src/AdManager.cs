@@ -46,8 +46,7 @@ public class AdManager : MonoBehaviour
         }
 
         // This will store the ad; the ad must be of type 'ShowAdPlacementContent'
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
 
         // If the ad service is initialized and the ad exists
         if (ad != null)
@@ -57,7 +56,7 @@ public class AdManager : MonoBehaviour
         }
     }
 
-    private void AdFinished(UnityEngine.Monetization.ShowResult result)
+    private void AdFinished(ShowResult result)
     {
         // Only a video watched to the end pays out; skipped or failed results grant nothing.
         if (result == ShowResult.Finished)
