@@ -12,9 +12,9 @@ public class ScreenFader : MonoBehaviour
     /// <summary>
     /// Starts the fade to opaque and loads the given scene index once the image alpha reaches 1.
     /// </summary>
-    public void FadeIn(int sceen)
+    public void FadeIn(int scene)
     {
-        StartCoroutine(TransitionLevel(sceen));
+        StartCoroutine(TransitionLevel(scene));
     }
 
     /// <summary>
@@ -25,10 +25,10 @@ public class ScreenFader : MonoBehaviour
         screenFadeAnimator.SetTrigger("FadeOut");
     }
 
-    IEnumerator TransitionLevel(int sceen)
+    IEnumerator TransitionLevel(int scene)
     {
         screenFadeAnimator.SetTrigger("FadeIn");
         yield return new WaitUntil(() => screenFadeImage.color.a == 1);
-        SceneManager.LoadScene(sceen);
+        SceneManager.LoadScene(scene);
     }
 }
