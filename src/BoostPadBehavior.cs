@@ -23,7 +23,7 @@ public class BoostPadBehavior : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collider)
     {
-        if(collider.tag == "Player")
+        if(collider.tag == Tags.Player)
         {
             audioSource.PlayOneShot(boostSFX);
             Rigidbody2D rb2d = collider.GetComponent<Rigidbody2D>();

@@ -28,7 +28,7 @@ public class MenuButtonBehavior : MonoBehaviour
     {
         // The flag stops later player collisions from starting another transition, sound and
         // colour change while the first is still running.
-        if (other.gameObject.tag == "Player" && !buttonTriggered)
+        if (other.gameObject.tag == Tags.Player && !buttonTriggered)
         {
             audioSource.PlayOneShot(clickedSFX);
             buttonImage.color = buttonTriggeredColor;
